@@ -581,6 +581,7 @@ public class RaldaraGameManager : MonoBehaviour {
 		RestartScore ();
 
 		continuesUsedNum = 0;
+		demoScore = false;
 
         audioEngine.StartMusicForEndless();
 		audioEngine.ResumeEndlessMusicVolume();
@@ -1043,7 +1044,7 @@ public class RaldaraGameManager : MonoBehaviour {
 			gameDataEngine.currentBest = gameDataEngine.LoadBest ();
 			
 			// A run that started in demo mode never saves or reports a best score. demoScore is
-			// set only in StartDemoModeClick.
+			// set in StartDemoModeClick and cleared when any other run starts.
 			if (!demoScore) {
                 if (gameDataEngine.currentScore > gameDataEngine.currentBest) {
                     gameDataEngine.currentBest = gameDataEngine.currentScore;
@@ -1989,6 +1990,7 @@ public class RaldaraGameManager : MonoBehaviour {
 
         if (Application.targetFrameRate != 30)
         {
+            Application.targetFrameRate = 30;
         }
 
 

@@ -60,6 +60,7 @@ public class RaldaraGuiBuyCreditsMenu : MonoBehaviour
         RaldaraGameManager.refToGameManager.audioEngine.PlaySoundFx("keyButton");
         //
         thisMenuPanel.Dismiss();
+        thisMenuPanel.gameObject.SetActive(false);
         // Closing this menu always resumes the continue menu through its no-money menu, so the
         // continue countdown picks up from where it stopped.
         RaldaraGameManager.refToGameManager.guiContinueMenu.guiNoMoneyMenu.ResumeContinueMenu();

@@ -188,7 +188,7 @@ public class RaldaraGuiContinueMenu : MonoBehaviour
         buttonPaySpriteText.Text = "#" + RaldaraGameManager.refToGameManager.moneyForContinue;
         buttonNoSpriteText.Text = RaldaraLanguageEngine.lgContinueMenuNo[RaldaraLanguageEngine.currentLanguage];
         //
-        if (RaldaraGameManager.refToGameManager.currentMissionEngine.missionType == RaldaraMissionType.Survive)
+        if (RaldaraGameManager.refToGameManager.currentMissionEngine.missionType == RaldaraMissionType.Endless)
         currentScoreSpriteText.Text = RaldaraGameManager.refToGameManager.gameDataEngine.currentScore.ToString();
         //
         if (RaldaraGameManager.refToGameManager.currentMissionEngine.missionType == RaldaraMissionType.Collect)

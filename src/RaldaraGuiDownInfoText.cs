@@ -69,7 +69,7 @@ public class RaldaraGuiDownInfoText : MonoBehaviour
     {
         tutorialTextLabelAnimator.AnimateTextLabel(RaldaraLanguageEngine.lgTapToChangeTheColor[RaldaraLanguageEngine.currentLanguage]);
         RaldaraGameManager.refToGameManager.audioEngine.PlaySoundFx("keyVoiceTapToChangeTheColor");
-        // Tutorial timing: the second message comes at 2 s, then Survive missions get an extra
+        // Tutorial timing: the second message comes at 2 s, then Endless missions get an extra
         // message at 8 s and the motivation text at 16 s, other missions get the motivation text
         // at 8 s, and the text hides 6 s after that.
         Invoke("ShowTutorialConnectToTheSameColor", 2);
@@ -80,7 +80,7 @@ public class RaldaraGuiDownInfoText : MonoBehaviour
         tutorialTextLabelAnimator.AnimateTextLabel(RaldaraLanguageEngine.lgConnectToTheSameColor[RaldaraLanguageEngine.currentLanguage]);
         RaldaraGameManager.refToGameManager.audioEngine.PlaySoundFx("keyVoiceConnectToTheSameColor");
         //
-        if (RaldaraGameManager.refToGameManager.currentMissionEngine.missionType == RaldaraMissionType.Survive)
+        if (RaldaraGameManager.refToGameManager.currentMissionEngine.missionType == RaldaraMissionType.Endless)
         Invoke("ShowTutorialEveryChangeIsAPoint", 6);
         //
         else

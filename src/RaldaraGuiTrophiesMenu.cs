@@ -188,6 +188,7 @@ public class RaldaraGuiTrophiesMenu : MonoBehaviour
 
 		trophiesNormalViewPanel.Dismiss ();
 		trophiesDetailsViewPanel.transform.localScale = new Vector3 (0.0f, 0.0f, 0.0f);
+		trophiesDetailsViewPanel.gameObject.SetActive (true);
 		trophiesDetailsViewPanel.BringIn ();
 		if (trophyToShow.isUnlocked) {
 			detailsViewTrophyUnlocked.ChangeTextColor (detailsViewUnlockedTextColor);

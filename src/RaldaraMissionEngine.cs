@@ -163,7 +163,7 @@ public class RaldaraMissionEngine : MonoBehaviour {
     public void CheckMissionCompleteOnEnemyCollect()
     {
         // no mission tasks type
-        if (missionType == RaldaraMissionType.MissionTypeNo)
+        if (missionType == RaldaraMissionType.Endless)
         {
             return;
         }
