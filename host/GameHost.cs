@@ -67,7 +67,6 @@ public class GameHost
 					arguments [i] = method.GetParameters () [i].DefaultValue;
 				}
 				method.Invoke (button.scriptWithMethodToInvoke, arguments);
-				Frame ();
 				return true;
 			}
 		}
@@ -84,7 +83,13 @@ public class GameHost
 	/// <summary>Each visible text and button (name and caption) and each visible mesh (name, position, colour).</summary>
 	public string Screen ()
 	{
-		StringBuilder sb = new StringBuilder ();
+		StringBuilder sb = new StringBuilder ("frame rate " + Application.targetFrameRate + "; camera effects:");
+		foreach (Behaviour effect in Camera.main.gameObject.GetComponents<Behaviour> ()) {
+			if (effect.enabled && effect.GetType ().Name.StartsWith ("CameraFilterPack_")) {
+				sb.Append (" " + effect.GetType ().Name.Substring ("CameraFilterPack_".Length));
+			}
+		}
+		sb.Append ("\n");
 		foreach (GameObject gameObject in Engine.AllObjects) {
 			if (!IsVisible (gameObject)) {
 				continue;
@@ -97,14 +102,16 @@ public class GameHost
 				string caption = string.IsNullOrEmpty (text) ? button.Text : text;
 				sb.Append ("button " + gameObject.name + (string.IsNullOrEmpty (caption) ? "" : ": " + caption.Replace ("\n", " ")) + "\n");
 			} else if (!string.IsNullOrEmpty (text)) {
-				sb.Append ("text " + gameObject.name + ": " + text.Replace ("\n", " ") + "\n");
+				bool faint = spriteText != null && spriteText.color.a < 0.5f;
+				sb.Append ("text " + gameObject.name + ": " + text.Replace ("\n", " ") + (faint ? " (faint)" : "") + "\n");
 			}
 			MeshRenderer mesh = gameObject.GetComponent<MeshRenderer> ();
 			if (mesh != null && mesh.enabled) {
 				Vector3 position = gameObject.transform.position;
 				Color color = mesh.material != null ? mesh.material.color : Color.clear;
-				sb.Append (string.Format (CultureInfo.InvariantCulture, "mesh {0} ({1:0.0}, {2:0.0}) #{3:X2}{4:X2}{5:X2}\n", gameObject.name,
-					position.x, position.y, ToByte (color.r), ToByte (color.g), ToByte (color.b)));
+				float angle = gameObject.transform.eulerAngles.z;
+				sb.Append (string.Format (CultureInfo.InvariantCulture, "mesh {0} ({1:0.0}, {2:0.0}) #{3:X2}{4:X2}{5:X2}{6}\n", gameObject.name,
+					position.x, position.y, ToByte (color.r), ToByte (color.g), ToByte (color.b), angle >= 0.5f && angle < 359.5f ? " turned " + Math.Round (angle) : ""));
 			}
 		}
 		return sb.ToString ();

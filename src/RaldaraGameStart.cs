@@ -34,6 +34,7 @@ public static class RaldaraGameStart
 	public static RaldaraGameManager CreateGame ()
 	{
 		Engine.NewScene ();
+		numOfModelsPackages = 0;
 
 		gm = Add<RaldaraGameManager> ("GameManager", null);
 		CreateEngines ();
@@ -428,9 +429,9 @@ public static class RaldaraGameStart
 
 		title.heroesContainer = HeroesContainer ("TitleHero", t, true);
 
-		// shown over the title, the continue menu and the game over screen alike
-		title.upInfoTextsPanel = Add<UIPanel> ("UpInfoTextsPanel", gui);
-		RaldaraGuiUpInfoTexts upInfo = title.guiUpInfoTexts = Add<RaldaraGuiUpInfoTexts> ("UpInfoTexts", title.upInfoTextsPanel.transform);
+		// shown over the title, the continue menu and the game over screen alike: one object, panel and texts
+		RaldaraGuiUpInfoTexts upInfo = title.guiUpInfoTexts = Add<RaldaraGuiUpInfoTexts> ("UpInfoTexts", gui);
+		title.upInfoTextsPanel = upInfo.gameObject.AddComponent<UIPanel> ();
 		upInfo.leftTextLabelAnimator = Label ("LevelInfo", upInfo.transform);
 		upInfo.rightTextLabelAnimator = Label ("CreditsInfo", upInfo.transform);
 		upInfo.plusButtonGameObject = Button ("Plus", upInfo.transform, gm, "ShowBuyCreditsMenu", "+").gameObject;

@@ -203,6 +203,8 @@ public class RaldaraGuiContinueMenu : MonoBehaviour
         // Deactivation is delayed by one second so the Dismiss animations can play; if
         // InitContinueMenu runs first, its CancelInvoke clears this call.
         Invoke("RemoveMenu", 1f);
+        // A fade still pending would swap the upper texts back after this.
+        CancelInvoke("FadeContinuePanel");
         ChangeVisOfUpperTextsForContinueMenu(false);
     }
     //

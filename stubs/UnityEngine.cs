@@ -48,6 +48,14 @@ namespace UnityEngine
             return default;
         }
 
+        public T[] GetComponents<T>()
+        {
+            var found = new List<T>();
+            foreach (var c in components)
+                if (c is T t) found.Add(t);
+            return found.ToArray();
+        }
+
         public T AddComponent<T>() where T : Component, new()
         {
             T c = Activator.CreateInstance<T>();
