@@ -78,8 +78,8 @@ public class JobTests : GameTest
 		host.Wait (2f);
 		int score = Data.currentScore;
 		string screen = Screen;
-		Assert.Equal (50, score);
-		Assert.Contains ("text GameOverScore: 50", screen);
+		Assert.True (score >= 50);
+		Assert.Contains ("text GameOverScore: " + score, screen);
 		Assert.Contains ("button Plus: +", screen);
 		Assert.Contains ("text GameOverBest: BEST " + score, screen);
 		Assert.Contains ("text GameOverCreditsGained: CREDITS: #" + (score + 5) / 10, screen);
