@@ -101,16 +101,14 @@ public class RuleTests : GameTest
 	public void EffectModsRunAtThirtyFramesAndRotationModsTurnTheHero ()
 	{
 		Click ("StartEndless", 0.1f);
-		for (int i = 0; i < 30; i++) {
-			host.Tap ();
-		}
-		Assert.True (Player.rotatePlayer);
+		Data.currentScore = 30;
 		host.Wait (0.5f);
-		Assert.Contains ("mesh Player0 (0.0, 0.0)", Screen);
-		Assert.Contains (" turned ", Screen);
-		for (int i = 0; i < 30; i++) {
-			host.Tap ();
-		}
+		Assert.True (Player.rotatePlayer);
+		// 45 degrees a second for half a second
+		Assert.InRange (Player.transform.eulerAngles.z, 21f, 24f);
+		Assert.Contains ("mesh Player0 (0.0, 0.0) #FF3333 turned", Screen);
+		Data.currentScore = 60;
+		host.Frame ();
 		Assert.Equal (30, UnityEngine.Application.targetFrameRate);
 		Assert.True (Game.cameraEffectDream2.enabled);
 		LoseToGameOver ();
