@@ -40,6 +40,8 @@ public class JobTests : GameTest
 		Assert.True (collected.isAlive);
 		// back from a spawn point: 8 or 10 units out on the left or at the top
 		Assert.True (collected.transform.position.x < -7f || collected.transform.position.y > 7f);
+		// the endless tutorial's third text
+		PlayUntil (() => output.ToString ().Contains ("Sound: voiceEveryChangeIsAPoint"));
 
 		LoseRun ();
 		Assert.Equal (RaldaraGameState.WaitForGameOver, Game.currentGameState);
@@ -52,6 +54,7 @@ public class JobTests : GameTest
 		LoseRun ();
 		host.Wait (3.5f);
 		Assert.Contains ("button ContinuePay: #100", Screen);
+		Assert.Contains ("text ContinueScore: " + Data.currentScore, Screen);
 		Click ("ContinuePay");
 		Assert.Contains ("text NoMoneyCaption2: YOU NEED #100 MORE", Screen);
 		Click ("NoMoneyFreeCredits", 1.5f);
