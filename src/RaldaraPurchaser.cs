@@ -12,10 +12,10 @@ public class RaldaraPurchaser : MonoBehaviour, IStoreListener
 	private IStoreController storeController;
 	private IExtensionProvider storeExtensionProvider;
 
-	private const string productID01 = "raldara.extracolor.credits1000";
-	private const string productID02 = "raldara.extracolor.credits3000";
-	private const string productID03 = "raldara.extracolor.credits5000";
-	private const string productIDRemoveAds01 = "raldara.extracolor.removeads";
+	private const string productID01 = "raldara.credits1000";
+	private const string productID02 = "raldara.credits3000";
+	private const string productID03 = "raldara.credits5000";
+	private const string productIDRemoveAds01 = "raldara.removeads";
 	#endregion
 
 

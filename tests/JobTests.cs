@@ -259,14 +259,14 @@ public class JobTests : GameTest
 		Assert.Contains ("button Buy1000", Screen);
 		Assert.Equal (0, (int)Data.currentMoney);
 
-		UnityEngine.Purchasing.StoreStandIn.MarkPaid ("raldara.extracolor.credits5000");
+		UnityEngine.Purchasing.StoreStandIn.MarkPaid ("raldara.credits5000");
 		Click ("Buy5000");
 		Assert.Equal (5000, (int)Data.currentMoney);
 		Click ("BuyCreditsBack");
 
 		Click ("RemoveAds");
 		Assert.True (Game.adsEnabledInGame);
-		UnityEngine.Purchasing.StoreStandIn.MarkPaid ("raldara.extracolor.removeads");
+		UnityEngine.Purchasing.StoreStandIn.MarkPaid ("raldara.removeads");
 		Game.purchaserEngine.BuyRemoveAds01 ();
 		host.Wait (0.5f);
 		Assert.False (Game.adsEnabledInGame);

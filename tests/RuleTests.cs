@@ -253,7 +253,7 @@ public class RuleTests : GameTest
 		Click ("RestorePurchases");
 		Assert.Contains ("Store: restore, 0 purchases", output.ToString ());
 		Assert.True (Game.adsEnabledInGame);
-		UnityEngine.Purchasing.StoreStandIn.MarkPaid ("raldara.extracolor.removeads");
+		UnityEngine.Purchasing.StoreStandIn.MarkPaid ("raldara.removeads");
 		Click ("RestorePurchases");
 		Assert.False (Game.adsEnabledInGame);
 		Assert.Equal (500, (int)Data.currentMoney);
