@@ -62,9 +62,10 @@ public class GameHost
 			if (button != null && gameObject.name == name && IsVisible (gameObject)) {
 				MethodInfo method = button.scriptWithMethodToInvoke.GetType ().GetMethod (button.methodToInvoke,
 					BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-				object[] arguments = new object[method.GetParameters ().Length];
+				ParameterInfo[] parameters = method.GetParameters ();
+				object[] arguments = new object[parameters.Length];
 				for (int i = 0; i < arguments.Length; i++) {
-					arguments [i] = method.GetParameters () [i].DefaultValue;
+					arguments [i] = parameters [i].DefaultValue;
 				}
 				method.Invoke (button.scriptWithMethodToInvoke, arguments);
 				return true;

@@ -37,7 +37,7 @@ public class UIButton3D : MonoBehaviour
 /// target stops the running one.
 public abstract class EZAnimation
 {
-    public enum ANIM_MODE { To, By }
+    public enum ANIM_MODE { To }
 
     public delegate float Interpolator(float time, float start, float delta, float duration);
     public delegate void CompletionDelegate(EZAnimation anim);
@@ -59,7 +59,6 @@ public abstract class EZAnimation
         return start + delta * k;
     }
 
-    protected ANIM_MODE mode;
     protected Interpolator interpolator;
     protected float duration;
     CompletionDelegate startDelegate, endDelegate;
@@ -78,12 +77,11 @@ public abstract class EZAnimation
         return interpolator(t, from, to - from, duration);
     }
 
-    protected void Run(ConditionalWeakTable<object, EZAnimation> table, object tweenTarget, ANIM_MODE animMode,
+    protected void Run(ConditionalWeakTable<object, EZAnimation> table, object tweenTarget,
         Interpolator interp, float dur, float delay, CompletionDelegate startDel, CompletionDelegate endDel)
     {
         running = table;
         target = tweenTarget;
-        mode = animMode;
         interpolator = interp ?? linear;
         duration = dur;
         startDelegate = startDel;
@@ -126,8 +124,6 @@ public abstract class EZAnimation
         return false;
     }
 
-    protected static Color Add(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
-
     protected Color EaseColor(float t, Color from, Color to, bool atEnd)
     {
         if (atEnd) return to;
@@ -146,14 +142,14 @@ public class FadeMaterial : EZAnimation
         CompletionDelegate startDel = null, CompletionDelegate endDel = null)
     {
         var anim = new FadeMaterial { material = mat, value = color };
-        anim.Run(Running, mat, mode, interp, duration, delay, startDel, endDel);
+        anim.Run(Running, mat, interp, duration, delay, startDel, endDel);
         return anim;
     }
 
     protected override void ReadStart()
     {
         from = material.color;
-        to = mode == ANIM_MODE.By ? Add(from, value) : value;
+        to = value;
     }
 
     protected override void Apply(float t, bool atEnd) { material.color = EaseColor(t, from, to, atEnd); }
@@ -170,14 +166,14 @@ public class FadeText : EZAnimation
         CompletionDelegate startDel = null, CompletionDelegate endDel = null)
     {
         var anim = new FadeText { spriteText = text, value = color };
-        anim.Run(Running, text, mode, interp, duration, delay, startDel, endDel);
+        anim.Run(Running, text, interp, duration, delay, startDel, endDel);
         return anim;
     }
 
     protected override void ReadStart()
     {
         from = spriteText.Color;
-        to = mode == ANIM_MODE.By ? Add(from, value) : value;
+        to = value;
     }
 
     protected override void Apply(float t, bool atEnd) { spriteText.Color = EaseColor(t, from, to, atEnd); }
@@ -194,7 +190,7 @@ public class AnimateRotation : EZAnimation
         CompletionDelegate startDel = null, CompletionDelegate endDel = null)
     {
         var anim = new AnimateRotation { subject = obj, value = euler };
-        anim.Run(Running, obj, mode, interp, duration, delay, startDel, endDel);
+        anim.Run(Running, obj, interp, duration, delay, startDel, endDel);
         return anim;
     }
 
@@ -209,16 +205,13 @@ public class AnimateRotation : EZAnimation
     protected override void ReadStart()
     {
         from = subject.transform.localEulerAngles;
-        if (mode == ANIM_MODE.By)
-            to = new Vector3(from.x + value.x, from.y + value.y, from.z + value.z);
-        else
-            to = new Vector3(from.x + ShortDelta(from.x, value.x), from.y + ShortDelta(from.y, value.y), from.z + ShortDelta(from.z, value.z));
+        to = new Vector3(from.x + ShortDelta(from.x, value.x), from.y + ShortDelta(from.y, value.y), from.z + ShortDelta(from.z, value.z));
     }
 
     protected override void Apply(float t, bool atEnd)
     {
-        // At the end a To tween lands on the exact target angles it was given.
-        subject.transform.localEulerAngles = atEnd ? (mode == ANIM_MODE.To ? value : to) : new Vector3(Ease(t, from.x, to.x), Ease(t, from.y, to.y), Ease(t, from.z, to.z));
+        // At the end the tween lands on the exact target angles it was given.
+        subject.transform.localEulerAngles = atEnd ? value : new Vector3(Ease(t, from.x, to.x), Ease(t, from.y, to.y), Ease(t, from.z, to.z));
     }
 }
 
@@ -232,7 +225,7 @@ class PanelScale : EZAnimation
     public static void Start(UIPanel panel, Vector3 target, float duration)
     {
         var anim = new PanelScale { panel = panel, to = target };
-        anim.Run(Running, panel, ANIM_MODE.To, linear, duration, 0f, null, null);
+        anim.Run(Running, panel, linear, duration, 0f, null, null);
     }
 
     protected override void ReadStart() { from = panel.transform.localScale; }
