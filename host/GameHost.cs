@@ -134,14 +134,14 @@ public class GameHost
 		switch (words [0]) {
 		case "quit":
 			return false;
-		case "wait":
-			Wait (float.Parse (argument, CultureInfo.InvariantCulture));
+		case "wait" when float.TryParse (argument, CultureInfo.InvariantCulture, out float waitSeconds):
+			Wait (waitSeconds);
 			break;
 		case "tap":
 			Tap ();
 			break;
-		case "hold":
-			Hold (float.Parse (argument, CultureInfo.InvariantCulture));
+		case "hold" when float.TryParse (argument, CultureInfo.InvariantCulture, out float holdSeconds):
+			Hold (holdSeconds);
 			break;
 		case "click":
 			Click (argument);
