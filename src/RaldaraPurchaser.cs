@@ -158,6 +158,9 @@ public class RaldaraPurchaser : MonoBehaviour, IStoreListener
 		Debug.Log ("OnPurchaseFailed: " + product.definition.id + ", " + failureReason);
 
 		RaldaraGameManager.refToGameManager.guiBuyCreditsMenu.ShowAllProductsButtons ();
+		if (product.definition.id == productIDRemoveAds01) {
+			RaldaraGameManager.refToGameManager.ShowRemoveAdsButton ();
+		}
 	}
 	#endregion
 }

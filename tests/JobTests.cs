@@ -265,7 +265,9 @@ public class JobTests : GameTest
 		Click ("BuyCreditsBack");
 
 		Click ("RemoveAds");
+		Assert.Contains ("button RemoveAds", Screen);
 		Assert.True (Game.adsEnabledInGame);
+		Assert.Equal (5000, (int)Data.currentMoney);
 		UnityEngine.Purchasing.StoreStandIn.MarkPaid ("raldara.removeads");
 		Game.purchaserEngine.BuyRemoveAds01 ();
 		host.Wait (0.5f);
