@@ -7,7 +7,7 @@ public class Mover : MonoBehaviour
   private void FixedUpdate()
   {
     // Translate moves along the object's own up axis, while the bounds below check world height.
-    gameObject.transform.Translate(MovingDirection * Time.smoothDeltaTime * speed);
+    gameObject.transform.Translate(MovingDirection * Time.deltaTime * speed);
 
     // Direction flips only past 3 or below 0.5, so the object bounces between those heights.
     if (gameObject.transform.position.y > 3)
