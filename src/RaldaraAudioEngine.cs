@@ -413,6 +413,7 @@ public class RaldaraAudioEngine : MonoBehaviour
         }
 
         musicAudioSource.volume = floatMusicVol;
+        endlessMusicVolume = menuMusicVolume = floatMusicVol;
         sfxAudioSource.volume = floatSoundVol;
         voiceAudioSource.volume = floatVoiceVol;
     }
