@@ -122,8 +122,8 @@ public class RaldaraGuiMissionsMenu : MonoBehaviour {
 		AnimateUpperMissionsCounerInDetailsView();
 		
 		// Opens on the page with the first uncompleted mission; with 3 completed and 4 boxes per
-		// page, index 3 lands on page 1, and index 4 on page 2.
-		currentDetailsPage=1+(FindLastUnlockedIndex())/missionDetailsBoxesArray.Length;
+		// page, index 3 lands on page 1, and index 4 on page 2. With all completed, the last page.
+		currentDetailsPage=1+Mathf.Min(FindLastUnlockedIndex(),selectedMissionBox.missionPackage.missionsArray.Length-1)/missionDetailsBoxesArray.Length;
 		
 		CountDetailsPages();
 		
