@@ -99,9 +99,9 @@ public class RaldaraGuiContinueMenu : MonoBehaviour
     //
     public void ResumeContinueCounter()
     {
-        // The countdown only restarts while time is left; the first resumed tick comes one second
-        // later.
-        if (continueCounter > 0)
+        // The countdown restarts while a tick is left, the last being the one that shows 0; the
+        // first resumed tick comes one second later.
+        if (continueCounter >= 0)
         {
             InvokeRepeating("StepContinueCounter", 1f, 1f);
         }
