@@ -121,6 +121,15 @@ public class JobTests : GameTest
 		Assert.Contains ("button MissionBoxGlitch", Screen);
 		Click ("MissionsBack", 3f);
 		Assert.Contains ("button StartEndless", Screen);
+
+		// with every mission done, the package opens on its last page
+		foreach (RaldaraMissionEngine mission in Game.guiMissionsMenu.missionBoxesArray [0].missionPackage.missionsArray) {
+			Data.CompleteMissionAndSaveData (mission);
+		}
+		Click ("StartMissions");
+		Click ("MissionBoxRain", 2f);
+		Assert.Contains ("text MissionsPage: 2/2", Screen);
+		Assert.Contains ("text MissionDetail1Caption: RAIN 5", Screen);
 	}
 
 	[Fact]
@@ -209,6 +218,7 @@ public class JobTests : GameTest
 		Click ("MusicOnOff", 1f);
 		Assert.False (Data.isMusicOn);
 		Assert.Contains ("button MusicOnOff: MUSIC OFF", Screen);
+		Click ("MusicVolDown");
 		Click ("SoundVolUp");
 		Assert.Contains ("text SoundVol: 60", Screen);
 		Assert.Equal (0.6f, Game.audioEngine.sfxAudioSource.volume, 3);
@@ -218,6 +228,8 @@ public class JobTests : GameTest
 		Assert.Contains ("text StartEndlessCaptionDown: BEZ KONCA", Screen);
 
 		Click ("StartEndless");
+		// the run's music keeps the level chosen in the options
+		Assert.Equal (0.4f, Game.audioEngine.musicAudioSource.volume, 3);
 		LoseToGameOver ();
 		Click ("GameOverOptions", 1.5f);
 		Click ("OptionsBack", 1f);
@@ -336,6 +348,14 @@ public class JobTests : GameTest
 		}
 		LoseToGameOver ();
 		Assert.Equal (0, Data.LoadBest ());
+
+		// a run after the demo saves its best again
+		Click ("Restart", 0.1f);
+		for (int i = 0; i < 3; i++) {
+			host.Tap ();
+		}
+		LoseToGameOver ();
+		Assert.True (Data.LoadBest () >= 3);
 	}
 
 	[Fact]
