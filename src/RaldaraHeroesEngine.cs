@@ -26,15 +26,15 @@ public class RaldaraHeroesEngine : MonoBehaviour
 
 	public int GetNumOFUnlockedHeroes ()
 	{
-		int num = 0;
+		int numOfUnlockedHeroes = 0;
 
 		for (int i = 0; i < heroesArray.Length; i++) {
 			if (heroesArray [i].isUnlocked) {
-				num++;
+				numOfUnlockedHeroes++;
 			}
 		}
 
-		return num;
+		return numOfUnlockedHeroes;
 	}
 	#endregion
 }

@@ -11,15 +11,15 @@ public class RaldaraTrophiesEngine : MonoBehaviour
 	#region Methods
 	public int GetNumOFUnlockedTrophies ()
 	{
-		int num = 0;
+		int numOfUnlockedTrophies = 0;
 
 		for (int i = 0; i < trophiesArray.Length; i++) {
 			if (trophiesArray [i].isUnlocked) {
-				num++;
+				numOfUnlockedTrophies++;
 			}
 		}
 
-		return num;
+		return numOfUnlockedTrophies;
 	}
 
 
