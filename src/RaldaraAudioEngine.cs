@@ -403,8 +403,8 @@ public class RaldaraAudioEngine : MonoBehaviour
     /// </summary>
     public void OnChangeMusicAndSoundVolume(int newMusicVol, int newSoundVol)
     {
-        float floatMusicVol = (float)newMusicVol / 100.0f;
-        float floatSoundVol = (float)newSoundVol / 100.0f;
+        float floatMusicVol = newMusicVol / 100.0f;
+        float floatSoundVol = newSoundVol / 100.0f;
         float floatVoiceVol = floatSoundVol - 0.4f;
 
         if (floatVoiceVol < 0.0f)

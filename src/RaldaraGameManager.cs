@@ -283,7 +283,7 @@ public class RaldaraGameManager : MonoBehaviour {
 		gameDataEngine.currentBest = gameDataEngine.LoadBest ();
 
 		guiTitleScreenMenu.StartMainMenuAnimation ();
-		guiTitleScreenMenu.StartEndlesInfoUpdate ((int)gameDataEngine.currentBest);
+		guiTitleScreenMenu.StartEndlesInfoUpdate (gameDataEngine.currentBest);
 
 	}
 
@@ -1048,13 +1048,13 @@ public class RaldaraGameManager : MonoBehaviour {
 			if (!demoScore) {
                 if (gameDataEngine.currentScore > gameDataEngine.currentBest) {
                     gameDataEngine.currentBest = gameDataEngine.currentScore;
-                    gameDataEngine.SaveBest((int)gameDataEngine.currentBest);
+                    gameDataEngine.SaveBest(gameDataEngine.currentBest);
 				}
-				socialEngine.ReportBestScore((int)gameDataEngine.currentBest);
+				socialEngine.ReportBestScore(gameDataEngine.currentBest);
 			}
 			
-			trophiesEngine.CheckEndlessScoreTrophiesProgress((int)gameDataEngine.currentBest);
-            socialEngine.ReportBestLevel ((int)gameDataEngine.currentLevel);
+			trophiesEngine.CheckEndlessScoreTrophiesProgress(gameDataEngine.currentBest);
+            socialEngine.ReportBestLevel (gameDataEngine.currentLevel);
 
         }
 

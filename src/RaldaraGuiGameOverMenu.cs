@@ -49,7 +49,7 @@ public class RaldaraGuiGameOverMenu : MonoBehaviour
 		// The level is read before and after the award calls so a level-up caused by this run can
 		// be detected by comparing the two.
 		int prevLevel = RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentPlayerLevel();
-		int tmpCurrentHit = (int)RaldaraGameManager.refToGameManager.gameDataEngine.currentScore;
+		int tmpCurrentHit = RaldaraGameManager.refToGameManager.gameDataEngine.currentScore;
 		int tmpMoneyChange = RaldaraGameManager.refToGameManager.gameDataEngine.CalculateMoneyChange();
 		// The credit award happens here, so calling this method twice for one run would award
 		// credits twice.
@@ -74,7 +74,7 @@ public class RaldaraGuiGameOverMenu : MonoBehaviour
 		// The bracketed value is the percent gained this run, for example "Level 5 40% [+12%]".
 		gameOverinfoDown02LabelAnimator.AnimateTextLabel(RaldaraLanguageEngine.lgLevel[RaldaraLanguageEngine.currentLanguage]+" "+ RaldaraSimpleNumberFormater.FormatNumberForText(currentLevel) +" "+ RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentLevelPercent()+"% [+"+(tmpPercentChange).ToString()+"%]" ,12 );
 
-		RaldaraGameManager.refToGameManager.analyticsEngine.EventEndlessGameover(tmpCurrentHit ,(int)RaldaraGameManager.refToGameManager.gameDataEngine.currentBest, currentLevel, tmpPercentChange,  tmpMoneyChangeToAdd ,tmpMoneyChange);
+		RaldaraGameManager.refToGameManager.analyticsEngine.EventEndlessGameover(tmpCurrentHit ,RaldaraGameManager.refToGameManager.gameDataEngine.currentBest, currentLevel, tmpPercentChange,  tmpMoneyChangeToAdd ,tmpMoneyChange);
 	}
 
 	private void CalculateLevelAndMoneyForMissionSuccess()
@@ -98,7 +98,7 @@ public class RaldaraGuiGameOverMenu : MonoBehaviour
 		gameOverinfoDown01LabelAnimator.AnimateTextLabel("CREDITS: #" +tmpMoneyChangeToAdd.ToString()+ " [+#"+tmpMoneyChange.ToString()+"]" ,14 );
 		gameOverinfoDown02LabelAnimator.AnimateTextLabel(RaldaraLanguageEngine.lgLevel[RaldaraLanguageEngine.currentLanguage]+" "+ RaldaraSimpleNumberFormater.FormatNumberForText(currentLevel) +" "+ RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentLevelPercent()+"% [+"+(tmpPercentChange).ToString()+"%]" ,12 );
 
-		RaldaraGameManager.refToGameManager.analyticsEngine.EventMissionComplete(RaldaraGameManager.refToGameManager.currentMissionEngine.missionName,(int)RaldaraGameManager.refToGameManager.gameDataEngine.currentCollectedEnemies, RaldaraGameManager.refToGameManager.currentMissionEngine.missionCollectTarget, currentLevel, tmpPercentChange, tmpMoneyChangeToAdd , tmpMoneyChange);
+		RaldaraGameManager.refToGameManager.analyticsEngine.EventMissionComplete(RaldaraGameManager.refToGameManager.currentMissionEngine.missionName,RaldaraGameManager.refToGameManager.gameDataEngine.currentCollectedEnemies, RaldaraGameManager.refToGameManager.currentMissionEngine.missionCollectTarget, currentLevel, tmpPercentChange, tmpMoneyChangeToAdd , tmpMoneyChange);
 
 	}
 
@@ -107,7 +107,7 @@ public class RaldaraGuiGameOverMenu : MonoBehaviour
 		int prevLevel = RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentPlayerLevel();
 		// A failed mission is rewarded exactly like an endless game over, by score, but is
 		// reported to analytics as a mission failure.
-		int tmpCurrentHit = (int)RaldaraGameManager.refToGameManager.gameDataEngine.currentScore;
+		int tmpCurrentHit = RaldaraGameManager.refToGameManager.gameDataEngine.currentScore;
 		int tmpMoneyChange = RaldaraGameManager.refToGameManager.gameDataEngine.CalculateMoneyChange();
 		int tmpMoneyChangeToAdd = RaldaraGameManager.refToGameManager.gameDataEngine.AddMoneyFromScoreOnGameOver();
 		int tmpPercentChange = RaldaraGameManager.refToGameManager.gameDataEngine.CalculatePercentChangeFromEndlessScoreChange();
@@ -123,7 +123,7 @@ public class RaldaraGuiGameOverMenu : MonoBehaviour
 		gameOverinfoDown01LabelAnimator.AnimateTextLabel("CREDITS: #" +tmpMoneyChangeToAdd.ToString()+ " [+#"+tmpMoneyChange.ToString()+"]" ,14 );
 		gameOverinfoDown02LabelAnimator.AnimateTextLabel(RaldaraLanguageEngine.lgLevel[RaldaraLanguageEngine.currentLanguage]+" "+ RaldaraSimpleNumberFormater.FormatNumberForText(currentLevel) +" "+ RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentLevelPercent()+"% [+"+(tmpPercentChange).ToString()+"%]" ,12 );
 
-		RaldaraGameManager.refToGameManager.analyticsEngine.EventMissionFailed( RaldaraGameManager.refToGameManager.currentMissionEngine.missionName ,(int)RaldaraGameManager.refToGameManager.gameDataEngine.currentCollectedEnemies ,RaldaraGameManager.refToGameManager.currentMissionEngine.missionCollectTarget, currentLevel, tmpPercentChange,  tmpMoneyChangeToAdd ,tmpMoneyChange); 
+		RaldaraGameManager.refToGameManager.analyticsEngine.EventMissionFailed( RaldaraGameManager.refToGameManager.currentMissionEngine.missionName ,RaldaraGameManager.refToGameManager.gameDataEngine.currentCollectedEnemies ,RaldaraGameManager.refToGameManager.currentMissionEngine.missionCollectTarget, currentLevel, tmpPercentChange,  tmpMoneyChangeToAdd ,tmpMoneyChange); 
 
 	}
 

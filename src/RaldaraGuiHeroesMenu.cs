@@ -64,7 +64,7 @@ public class RaldaraGuiHeroesMenu : MonoBehaviour
 	{
 		// Float division rounded up so a partial last page counts; 9 heroes over 4 boxes gives 3
 		// pages.
-		return (int)Mathf.Ceil((float)RaldaraGameManager.refToGameManager.heroesEngine.heroesArray.Length/(float)guiHeroesBoxesArray.Length);
+		return (int)Mathf.Ceil((float)RaldaraGameManager.refToGameManager.heroesEngine.heroesArray.Length/guiHeroesBoxesArray.Length);
 	}
 	
 	void ShowCurrentPageInfo()

@@ -111,7 +111,7 @@ public class RaldaraGuiOptionsMenu : MonoBehaviour {
 	{
 		// The current volume is read back from the label text, so the label must hold a plain
 		// integer.
-		int currentVolume=int.Parse(musicVolLabelAnimator.targetSpriteText.Text.ToString());
+		int currentVolume=int.Parse(musicVolLabelAnimator.targetSpriteText.Text);
 		
 		// Volume moves in steps of 10 within 0 to 100; a step outside that range is ignored.
 		if(currentVolume+volChange>=0 && currentVolume+volChange<=100)
@@ -120,7 +120,7 @@ public class RaldaraGuiOptionsMenu : MonoBehaviour {
 			musicVolLabelAnimator.targetSpriteText.Text=currentVolume.ToString();
 			
 			// Both volumes are saved together, each read back from its own label.
-			RaldaraGameManager.refToGameManager.gameDataEngine.ChangeMusicAndSoundVolume(int.Parse(musicVolLabelAnimator.targetSpriteText.Text.ToString()),int.Parse(soundVolLabelAnimator.targetSpriteText.Text.ToString()));
+			RaldaraGameManager.refToGameManager.gameDataEngine.ChangeMusicAndSoundVolume(int.Parse(musicVolLabelAnimator.targetSpriteText.Text),int.Parse(soundVolLabelAnimator.targetSpriteText.Text));
 		}
 	}
 	
@@ -140,7 +140,7 @@ public class RaldaraGuiOptionsMenu : MonoBehaviour {
 	
 	private void ChangeSoundVolume(int volChange)
 	{
-		int currentVolume=int.Parse(soundVolLabelAnimator.targetSpriteText.Text.ToString());
+		int currentVolume=int.Parse(soundVolLabelAnimator.targetSpriteText.Text);
 		
 		// Same 0 to 100 bound as music.
 		if(currentVolume+volChange>=0 && currentVolume+volChange<=100)
@@ -148,7 +148,7 @@ public class RaldaraGuiOptionsMenu : MonoBehaviour {
 			currentVolume+=volChange;
 			soundVolLabelAnimator.targetSpriteText.Text=currentVolume.ToString();
 			
-			RaldaraGameManager.refToGameManager.gameDataEngine.ChangeMusicAndSoundVolume(int.Parse(musicVolLabelAnimator.targetSpriteText.Text.ToString()),int.Parse(soundVolLabelAnimator.targetSpriteText.Text.ToString()));
+			RaldaraGameManager.refToGameManager.gameDataEngine.ChangeMusicAndSoundVolume(int.Parse(musicVolLabelAnimator.targetSpriteText.Text),int.Parse(soundVolLabelAnimator.targetSpriteText.Text));
 		}
 	}
 	

@@ -114,7 +114,7 @@ public class RaldaraGuiPauseMenu : MonoBehaviour
     {
         // The volume is read back from the label text, so that text must always hold a plain
         // integer; anything else makes int.Parse throw.
-        int currentVolume = int.Parse(musicVolLabelAnimator.targetSpriteText.Text.ToString());
+        int currentVolume = int.Parse(musicVolLabelAnimator.targetSpriteText.Text);
         
         // Steps of 10 keep the value between 0 and 100; a step that would leave that range is
         // ignored and the label stays unchanged.
@@ -143,7 +143,7 @@ public class RaldaraGuiPauseMenu : MonoBehaviour
 
     void ChangeSoundVolume(int volChange)
     {
-        int currentVolume = int.Parse(soundVolLabelAnimator.targetSpriteText.Text.ToString());
+        int currentVolume = int.Parse(soundVolLabelAnimator.targetSpriteText.Text);
         
         if(currentVolume + volChange >= 0 && currentVolume + volChange <= 100)
         {

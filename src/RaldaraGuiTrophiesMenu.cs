@@ -138,7 +138,7 @@ public class RaldaraGuiTrophiesMenu : MonoBehaviour
 	private int GetMaxPageNum ()
 	{
 		// Rounded up so a partial last page still counts: 20 trophies in 6 boxes gives 4 pages.
-		return Mathf.CeilToInt (((float)RaldaraGameManager.refToGameManager.trophiesEngine.trophiesArray.Length) / ((float)guiTrophiesBoxesArray.Length));
+		return Mathf.CeilToInt ((float)RaldaraGameManager.refToGameManager.trophiesEngine.trophiesArray.Length / guiTrophiesBoxesArray.Length);
 	}
 
 

@@ -23,12 +23,12 @@ public class RaldaraMissionEnemySpawnMod : MonoBehaviour {
         bool tmpResult = false;
         // The start is inclusive and the end is exclusive. With start 10 and end 20, the mod is on
         // for scores 10 to 19.
-        if ((int)RaldaraGameManager.refToGameManager.gameDataEngine.currentScore >= this.modStartScore)
+        if (RaldaraGameManager.refToGameManager.gameDataEngine.currentScore >= this.modStartScore)
         {
 
             // An end value of 0 means the mod has no upper limit. It stays enabled at every score
             // from the start onward.
-            if (this.modEndScore == 0  || (int)RaldaraGameManager.refToGameManager.gameDataEngine.currentScore < this.modEndScore)
+            if (this.modEndScore == 0  || RaldaraGameManager.refToGameManager.gameDataEngine.currentScore < this.modEndScore)
             {
                 tmpResult = true;
             }

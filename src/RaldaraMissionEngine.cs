@@ -101,11 +101,11 @@ public class RaldaraMissionEngine : MonoBehaviour {
     {
         // The search is skipped while the score stays the same, because a mod is only chosen by
         // score.
-        if ((int)RaldaraGameManager.refToGameManager.gameDataEngine.currentScore != this.lastCheckedScoreForMissionMod)
+        if (RaldaraGameManager.refToGameManager.gameDataEngine.currentScore != this.lastCheckedScoreForMissionMod)
         {
             
             RaldaraMissionMod tmpResult = null;
-            this.lastCheckedScoreForMissionMod = (int)RaldaraGameManager.refToGameManager.gameDataEngine.currentScore;
+            this.lastCheckedScoreForMissionMod = RaldaraGameManager.refToGameManager.gameDataEngine.currentScore;
 
             for (int i = 0; i < this.missionModAray.Length; i++)
             {
@@ -151,7 +151,7 @@ public class RaldaraMissionEngine : MonoBehaviour {
             return true;
         } 
         int tmpEnemiesAmount = this.enemiesArray.Length;
-        int tmpSum = tmpEnemiesAmount + (int)RaldaraGameManager.refToGameManager.gameDataEngine.currentCollectedEnemies;
+        int tmpSum = tmpEnemiesAmount + RaldaraGameManager.refToGameManager.gameDataEngine.currentCollectedEnemies;
         if (tmpSum > this.missionCollectTarget)
         {
             tmpResult = false;
@@ -172,7 +172,7 @@ public class RaldaraMissionEngine : MonoBehaviour {
         // never completes the mission. The flag is cleared only in RestartMission.
         if (wasMisionCompleteInfoShown == false 
             && this.missionCollectTarget > 0
-            && (int)RaldaraGameManager.refToGameManager.gameDataEngine.currentCollectedEnemies >= this.missionCollectTarget)
+            && RaldaraGameManager.refToGameManager.gameDataEngine.currentCollectedEnemies >= this.missionCollectTarget)
         {
             RaldaraGameManager.refToGameManager.OnMissionComplete();
             wasMisionCompleteInfoShown = true;

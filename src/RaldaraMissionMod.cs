@@ -127,14 +127,12 @@ public class RaldaraMissionMod : MonoBehaviour
 
         result = false;
 
-        // Score is cast to int before comparing, so a fractional score counts as the integer below
-        // it.
-        if((int)RaldaraGameManager.refToGameManager.gameDataEngine.currentScore >= this.modStartScore)
+        if(RaldaraGameManager.refToGameManager.gameDataEngine.currentScore >= this.modStartScore)
         {
             
             // The window is half-open: start 100 and end 200 is active from 100 through 199. An
             // end of 0 means no upper bound.
-            if(modEndScore == 0 || (int)RaldaraGameManager.refToGameManager.gameDataEngine.currentScore < this.modEndScore)
+            if(modEndScore == 0 || RaldaraGameManager.refToGameManager.gameDataEngine.currentScore < this.modEndScore)
             {
                 result = true;
             }
