@@ -162,148 +162,123 @@ public class RaldaraLanguageEngine
     /// </summary>
     public static string GetLanguageTextByKey(string languageKey)
     {
-        string tmpResult = string.Empty;
-
         // Every branch returns straight away, so at most one key matches and the order of the
         // checks does not change the result.
         if (languageKey == "lgMissionTitleRain")
         {
-            tmpResult = RaldaraLanguageEngine.lgMissionTitleRain[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgMissionTitleRain[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgMissionTitleColors")
         {
-            tmpResult = RaldaraLanguageEngine.lgMissionTitleColors[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgMissionTitleColors[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgMissionTitleGlitch")
         {
-            tmpResult = RaldaraLanguageEngine.lgMissionTitleGlitch[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgMissionTitleGlitch[RaldaraLanguageEngine.currentLanguage];
         }
 
         // These trophy keys are produced by GetTrophyTitleById. A trophy id above 19 finds no
         // branch and ends up as an empty string.
         if (languageKey == "lgTrophy0Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy0Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy0Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy1Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy1Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy1Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy2Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy2Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy2Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy3Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy3Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy3Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy4Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy4Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy4Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy5Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy5Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy5Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy6Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy6Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy6Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy7Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy7Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy7Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy8Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy8Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy8Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy9Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy9Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy9Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy10Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy10Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy10Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy11Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy11Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy11Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy12Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy12Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy12Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy13Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy13Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy13Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy14Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy14Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy14Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy15Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy15Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy15Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy16Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy16Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy16Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy17Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy17Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy17Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy18Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy18Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy18Title[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy19Title")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy19Title[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy19Title[RaldaraLanguageEngine.currentLanguage];
         } 
 
 
@@ -311,125 +286,104 @@ public class RaldaraLanguageEngine
         // to 19 range as the titles.
         if (languageKey == "lgTrophy0Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy0Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy0Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy1Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy1Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy1Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy2Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy2Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy2Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy3Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy3Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy3Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy4Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy4Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy4Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy5Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy5Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy5Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy6Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy6Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy6Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy7Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy7Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy7Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy8Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy8Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy8Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy9Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy9Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy9Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy10Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy10Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy10Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy11Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy11Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy11Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy12Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy12Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy12Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy13Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy13Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy13Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy14Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy14Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy14Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy15Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy15Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy15Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy16Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy16Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy16Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy17Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy17Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy17Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy18Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy18Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy18Description[RaldaraLanguageEngine.currentLanguage];
         }
 
         if (languageKey == "lgTrophy19Description")
         {
-            tmpResult = RaldaraLanguageEngine.lgTrophy19Description[RaldaraLanguageEngine.currentLanguage];
-            return tmpResult;
+            return RaldaraLanguageEngine.lgTrophy19Description[RaldaraLanguageEngine.currentLanguage];
         }         
-        // Reached only when no key matched, so the result here is always string.Empty.
-        return tmpResult;
+        return string.Empty;
         
     }
 
