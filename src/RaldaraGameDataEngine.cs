@@ -73,8 +73,7 @@ public class RaldaraGameDataEngine : MonoBehaviour
 
   public int CalculateExpForCurrentLevel()
   {
-    int result = CaluculateExpForLevel(currentLevel);
-    return result;
+    return CaluculateExpForLevel(currentLevel);
   }
 
   /// <summary>
@@ -83,8 +82,7 @@ public class RaldaraGameDataEngine : MonoBehaviour
   /// </summary>
   public int CaluculateExpForLevel(int levelNum)
   {
-    float tmpFloatResult = nextLevelPoints + (levelNum - 1) * Mathf.Pow(nextLeveLMod, levelNum) * nextLevelPoints;
-    return (int)Mathf.Round(tmpFloatResult);
+    return (int)Mathf.Round(nextLevelPoints + (levelNum - 1) * Mathf.Pow(nextLeveLMod, levelNum) * nextLevelPoints);
   }
 
   public int GetCurrentLevelPercent()
@@ -97,8 +95,7 @@ public class RaldaraGameDataEngine : MonoBehaviour
     }
     int tmpToExpPoints = CaluculateExpForLevel(currentLevel);
     // For example, 400 experience at level 3 gives (400 - 332) / (549 - 332), which is 31.
-    int result = (int)Mathf.Round(100.0f * (currentExpPoints - tmpFromExpPoints) / (tmpToExpPoints - tmpFromExpPoints));
-    return result;
+    return (int)Mathf.Round(100.0f * (currentExpPoints - tmpFromExpPoints) / (tmpToExpPoints - tmpFromExpPoints));
   }
 
   // Use this for initialization
@@ -167,8 +164,7 @@ public class RaldaraGameDataEngine : MonoBehaviour
 
   public int LoadBest()
   {
-    int tmpBestScore = ObscuredPrefs.GetInt(keyBestScore);
-    return tmpBestScore;
+    return ObscuredPrefs.GetInt(keyBestScore);
   }
 
   public void SaveGameDataOnGameOver()

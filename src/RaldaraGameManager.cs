@@ -653,15 +653,12 @@ public class RaldaraGameManager : MonoBehaviour {
 		// × 50 = 0.005, so each point adds 0.005. From level 99 on, the reduction caps at 0.0098
 		// and each point adds 0.0002. At level 1 the reduction is zero.
 		float minusLevelMod = levelsModIncLower * (gameDataEngine.currentLevel-1);
-		float returnedSpeed = 0f;
 		
 		if (speedModInc1 * 0.98f <= minusLevelMod) {
 			minusLevelMod =speedModInc1 * 0.98f;
 		}
 
-		returnedSpeed = speedModInc1 - minusLevelMod;
-
-		return returnedSpeed;
+		return speedModInc1 - minusLevelMod;
 
 	}
 
@@ -1690,11 +1687,7 @@ public class RaldaraGameManager : MonoBehaviour {
 
 	public bool CheckIfAddsAreReady(){
 
-		var tempResult = false;
-
-		tempResult =  UnityEngine.Advertisements.Advertisement.IsReady("rewardedVideo");
-
-		return tempResult;
+		return UnityEngine.Advertisements.Advertisement.IsReady("rewardedVideo");
 	}
 
     //******************** SHOW / HIDE REMOVE ADS BUTTON  ************************

@@ -89,9 +89,7 @@ public class RaldaraGuiHeroesBox : MonoBehaviour {
 
 			facebookCaptionLabelAnimator.gameObject.SetActive (false);
 
-			bool tmpIsSelected = false;
-
-			guiHeroesContainer.ShowHero(boxHeroID,tmpIsSelected);
+			guiHeroesContainer.ShowHero(boxHeroID,false);
 		}
 	
 		if(boxState == RaldaraHeroesBoxState.Selected)
@@ -105,9 +103,7 @@ public class RaldaraGuiHeroesBox : MonoBehaviour {
 
 			facebookCaptionLabelAnimator.gameObject.SetActive (false);
 
-			bool tmpIsSelected = true;
-
-			guiHeroesContainer.ShowHero(boxHeroID, tmpIsSelected);
+			guiHeroesContainer.ShowHero(boxHeroID, true);
 		}
 
 		heroesBoxPanel.gameObject.SetActive (true);

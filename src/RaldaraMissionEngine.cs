@@ -150,8 +150,7 @@ public class RaldaraMissionEngine : MonoBehaviour {
         {
             return true;
         } 
-        int tmpEnemiesAmount = this.enemiesArray.Length;
-        int tmpSum = tmpEnemiesAmount + RaldaraGameManager.refToGameManager.gameDataEngine.currentCollectedEnemies;
+        int tmpSum = this.enemiesArray.Length + RaldaraGameManager.refToGameManager.gameDataEngine.currentCollectedEnemies;
         if (tmpSum > this.missionCollectTarget)
         {
             tmpResult = false;

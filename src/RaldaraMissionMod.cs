@@ -123,9 +123,7 @@ public class RaldaraMissionMod : MonoBehaviour
 
     public bool IsModEnabled()
     {
-        bool result;
-
-        result = false;
+        bool result = false;
 
         if(RaldaraGameManager.refToGameManager.gameDataEngine.currentScore >= this.modStartScore)
         {
