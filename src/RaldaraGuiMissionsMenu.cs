@@ -87,7 +87,7 @@ public class RaldaraGuiMissionsMenu : MonoBehaviour {
 	void AnimateUpperMissionsCounter()
 	{
 		CountMissionsAndCompletes();
-		missionsAllCaunterTextAnimator.AnimateTextLabel("- - - - [ "+numOfCompletedMissions.ToString()+" / "+numOfMissions.ToString()+" ] - - - -");;
+		missionsAllCaunterTextAnimator.AnimateTextLabel("- - - - [ "+numOfCompletedMissions.ToString()+" / "+numOfMissions.ToString()+" ] - - - -");
 	}
 	
 	void AnimateUpperMissionsCounerInDetailsView()

@@ -133,7 +133,7 @@ public class RaldaraMissionEngine : MonoBehaviour {
     {
         if (this.currentMissionMod != null)
         {
-            this.currentMissionMod.EnableOrDissableFxEffects(); ;
+            this.currentMissionMod.EnableOrDissableFxEffects();
         }
     }
 
