@@ -103,7 +103,7 @@ public static class RaldaraGameStart
 		colorEngine.backgroundMaterial = gm.backgroundMaterial;
 		colorEngine.startEffect = ColorStep ("ColorStepStart", colorEngine.transform, 0);
 		colorEngine.effectStepsArray = new RaldaraColorChangeEffectStep[16];
-		for (int i = 0; i < 16; i++) {
+		for (int i = 0; i < colorEngine.effectStepsArray.Length; i++) {
 			colorEngine.effectStepsArray [i] = ColorStep ("ColorStep" + i, colorEngine.transform, i);
 		}
 
@@ -113,7 +113,7 @@ public static class RaldaraGameStart
 		RaldaraHeroesEngine heroesEngine = gm.heroesEngine = Add<RaldaraHeroesEngine> ("HeroesEngine", engines);
 		heroesEngine.heroesArray = new RaldaraHero[9];
 		int[] prices = new int[] { 0, 100, 150, 200, 0, 250, 300, 400, 500 };
-		for (int i = 0; i < 9; i++) {
+		for (int i = 0; i < heroesEngine.heroesArray.Length; i++) {
 			RaldaraHero hero = heroesEngine.heroesArray [i] = Add<RaldaraHero> ("Hero" + i, heroesEngine.transform);
 			hero.heroID = i;
 			hero.heroPrice = prices [i];
@@ -125,7 +125,7 @@ public static class RaldaraGameStart
 
 		RaldaraTrophiesEngine trophiesEngine = gm.trophiesEngine = Add<RaldaraTrophiesEngine> ("TrophiesEngine", engines);
 		trophiesEngine.trophiesArray = new RaldaraTrophy[20];
-		for (int i = 0; i < 20; i++) {
+		for (int i = 0; i < trophiesEngine.trophiesArray.Length; i++) {
 			RaldaraTrophy trophy = trophiesEngine.trophiesArray [i] = Add<RaldaraTrophy> ("Trophy" + i, trophiesEngine.transform);
 			trophy.trophyID = i;
 			trophy.trophyType = (RaldaraTrophyType)(i % 3);
@@ -175,7 +175,7 @@ public static class RaldaraGameStart
 
 		RaldaraPlayerContainer container = gm.playerContainer = Add<RaldaraPlayerContainer> ("PlayerContainer", null);
 		container.playerScriptsArray = new RaldaraPlayerScript[9];
-		for (int i = 0; i < 9; i++) {
+		for (int i = 0; i < container.playerScriptsArray.Length; i++) {
 			GameObject playerObject = Obj ("Player" + i, container.transform, i == 0);
 			RaldaraPlayerScript player = container.playerScriptsArray [i] = playerObject.AddComponent<RaldaraPlayerScript> ();
 			player.meshRenderersArray = new MeshRenderer[] { playerObject.AddComponent<MeshRenderer> () };
@@ -238,7 +238,7 @@ public static class RaldaraGameStart
 		string[] names = new string[] { "RAIN", "COLORS", "GLITCH" };
 		int[] counts = new int[] { 8, 6, 6 };
 		int missionID = 1;
-		for (int p = 0; p < 3; p++) {
+		for (int p = 0; p < names.Length; p++) {
 			RaldaraMissionPackage package = Add<RaldaraMissionPackage> ("Package" + names [p], missions);
 			package.missionsArray = new RaldaraMissionEngine[counts [p]];
 			for (int i = 0; i < counts [p]; i++) {
@@ -507,7 +507,7 @@ public static class RaldaraGameStart
 		Button ("HeroesRight", h, heroesMenu, "OnPagesRightArrowClick", ">");
 		heroesMenu.backButtonTextAnimator = ButtonLabel (Obj ("HeroesBack", h), gm, "BackToMainMenuFromHeroesMenu");
 		heroesMenu.guiHeroesBoxesArray = new RaldaraGuiHeroesBox[4];
-		for (int i = 0; i < 4; i++) {
+		for (int i = 0; i < heroesMenu.guiHeroesBoxesArray.Length; i++) {
 			string name = "HeroBox" + (i + 1);
 			RaldaraGuiHeroesBox box = heroesMenu.guiHeroesBoxesArray [i] = Add<RaldaraGuiHeroesBox> (name, h);
 			box.heroesBoxPanel = box.gameObject.AddComponent<UIPanel> ();
@@ -528,7 +528,7 @@ public static class RaldaraGameStart
 		container.selectedMaterial = heroSelectedMaterial;
 		container.notSelectedMaterial = heroNotSelectedMaterial;
 		container.containerHeroesMeshRenderersAray = new MeshRenderer[9];
-		for (int i = 0; i < 9; i++) {
+		for (int i = 0; i < container.containerHeroesMeshRenderersAray.Length; i++) {
 			container.containerHeroesMeshRenderersAray [i] = Mesh (name + i, container.transform, heroSelectedMaterial, 0f, 0f, showFirst && i == 0);
 		}
 		if (showFirst) {
@@ -555,7 +555,7 @@ public static class RaldaraGameStart
 		menu.onlineLeaderboardsButtonCaption = ButtonLabel (Obj ("OnlineLeaderboards", n), menu, "OnOnlineLeaderboardsButtonClick");
 		menu.onlineTrophiesButtonCaption = ButtonLabel (Obj ("OnlineTrophies", n), menu, "OnOnlineTrophiesButtonClick");
 		menu.guiTrophiesBoxesArray = new RaldaraGuiTrophiesBox[6];
-		for (int i = 0; i < 6; i++) {
+		for (int i = 0; i < menu.guiTrophiesBoxesArray.Length; i++) {
 			string name = "TrophyBox" + (i + 1);
 			RaldaraGuiTrophiesBox box = menu.guiTrophiesBoxesArray [i] = Add<RaldaraGuiTrophiesBox> (name, n);
 			box.trophiesBoxPanel = box.gameObject.AddComponent<UIPanel> ();
@@ -581,7 +581,7 @@ public static class RaldaraGameStart
 		container.lockedMaterial = trophyLockedMaterial;
 		container.unlockedMaterial = trophyUnlockedMaterial;
 		container.trophiesContainersElementsArray = new RaldaraGuiTrophiesContainerElement[20];
-		for (int i = 0; i < 20; i++) {
+		for (int i = 0; i < container.trophiesContainersElementsArray.Length; i++) {
 			RaldaraGuiTrophiesContainerElement element = Add<RaldaraGuiTrophiesContainerElement> (name + i, container.transform, false);
 			element.meshRenderersAray = new MeshRenderer[] { element.gameObject.AddComponent<MeshRenderer> () };
 			container.trophiesContainersElementsArray [i] = element;
@@ -605,7 +605,7 @@ public static class RaldaraGameStart
 
 		string[] names = new string[] { "Rain", "Colors", "Glitch" };
 		menu.missionBoxesArray = new RaldaraGuiMissionBox[3];
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < menu.missionBoxesArray.Length; i++) {
 			string name = "MissionBox" + names [i];
 			RaldaraGuiMissionBox box = menu.missionBoxesArray [i] = Add<RaldaraGuiMissionBox> (name, m);
 			box.missionsMenu = menu;
@@ -616,7 +616,7 @@ public static class RaldaraGameStart
 			box.missionCompleteCounter = Label (name + "Counter", box.transform);
 		}
 		menu.missionDetailsBoxesArray = new RaldaraGuiMissionDetailBox[4];
-		for (int i = 0; i < 4; i++) {
+		for (int i = 0; i < menu.missionDetailsBoxesArray.Length; i++) {
 			string name = "MissionDetail" + (i + 1);
 			RaldaraGuiMissionDetailBox box = menu.missionDetailsBoxesArray [i] = Add<RaldaraGuiMissionDetailBox> (name, m, false);
 			box.boxPanel = box.gameObject.AddComponent<UIPanel> ();
