@@ -37,7 +37,7 @@ public class RaldaraGuiTitleScreenMenu : MonoBehaviour
     [Header ("Heroes Container")]
     public RaldaraGuiHeroesContainer heroesContainer;
 
-    private int intTmpScore;
+    private int bestScoreToShow;
     private int numOfMissions;
     private int numOfCompletedMissions;
 
@@ -48,7 +48,7 @@ public class RaldaraGuiTitleScreenMenu : MonoBehaviour
    
     public void StartEndlesInfoUpdate(int bestScore)
     {
-        intTmpScore = bestScore;
+        bestScoreToShow = bestScore;
         startEndlessInfoText.AnimateTextLabel("-" + bestScore.ToString() + "-",10);
     }
 
@@ -100,7 +100,7 @@ public class RaldaraGuiTitleScreenMenu : MonoBehaviour
         startEndlessCaptionDown.AnimateTextLabel(RaldaraLanguageEngine.lgStartEndless_Endless[RaldaraLanguageEngine.currentLanguage],14);        
         // Uses the score stored by the last StartEndlesInfoUpdate call, so a best score set before
         // the reveal is shown once the panel appears.
-        StartEndlesInfoUpdate(intTmpScore);
+        StartEndlesInfoUpdate(bestScoreToShow);
         Invoke("ShowDownMenuSteep2",0.5f);
     }
 

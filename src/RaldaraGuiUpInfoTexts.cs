@@ -22,8 +22,8 @@ public class RaldaraGuiUpInfoTexts : MonoBehaviour
 	/// </summary>
 	public void AnimateLeftAndRightTextAnimators ()
 	{
-		int refLevel = RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentPlayerLevel ();
-		leftTextLabelAnimator.AnimateTextLabel (RaldaraLanguageEngine.lgLevel [RaldaraLanguageEngine.currentLanguage] + " " + RaldaraSimpleNumberFormater.FormatNumberForText (refLevel) + " " + RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentLevelPercent () + "%", 10);
+		int tmpLevel = RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentPlayerLevel ();
+		leftTextLabelAnimator.AnimateTextLabel (RaldaraLanguageEngine.lgLevel [RaldaraLanguageEngine.currentLanguage] + " " + RaldaraSimpleNumberFormater.FormatNumberForText (tmpLevel) + " " + RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentLevelPercent () + "%", 10);
 		rightTextLabelAnimator.AnimateTextLabel ("#" + RaldaraGameManager.refToGameManager.gameDataEngine.currentMoney.ToString (), 10);
 	}
 	#endregion
