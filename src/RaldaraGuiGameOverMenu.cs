@@ -49,7 +49,7 @@ public class RaldaraGuiGameOverMenu : MonoBehaviour
 		// The level is read before and after the award calls so a level-up caused by this run can
 		// be detected by comparing the two.
 		int prevLevel = RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentPlayerLevel();
-		int tmpCurrentHit = RaldaraGameManager.refToGameManager.gameDataEngine.currentScore;
+		int tmpCurrentScore = RaldaraGameManager.refToGameManager.gameDataEngine.currentScore;
 		int tmpMoneyChange = RaldaraGameManager.refToGameManager.gameDataEngine.CalculateMoneyChange();
 		// The credit award happens here, so calling this method twice for one run would award
 		// credits twice.
@@ -74,7 +74,7 @@ public class RaldaraGuiGameOverMenu : MonoBehaviour
 		// The bracketed value is the percent gained this run, for example "Level 5 40% [+12%]".
 		gameOverinfoDown02LabelAnimator.AnimateTextLabel(RaldaraLanguageEngine.lgLevel[RaldaraLanguageEngine.currentLanguage]+" "+ RaldaraSimpleNumberFormater.FormatNumberForText(currentLevel) +" "+ RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentLevelPercent()+"% [+"+(tmpPercentChange).ToString()+"%]" ,12 );
 
-		RaldaraGameManager.refToGameManager.analyticsEngine.EventEndlessGameover(tmpCurrentHit ,RaldaraGameManager.refToGameManager.gameDataEngine.currentBest, currentLevel, tmpPercentChange,  tmpMoneyChangeToAdd ,tmpMoneyChange);
+		RaldaraGameManager.refToGameManager.analyticsEngine.EventEndlessGameover(tmpCurrentScore ,RaldaraGameManager.refToGameManager.gameDataEngine.currentBest, currentLevel, tmpPercentChange,  tmpMoneyChangeToAdd ,tmpMoneyChange);
 	}
 
 	private void CalculateLevelAndMoneyForMissionSuccess()
@@ -107,7 +107,6 @@ public class RaldaraGuiGameOverMenu : MonoBehaviour
 		int prevLevel = RaldaraGameManager.refToGameManager.gameDataEngine.GetCurrentPlayerLevel();
 		// A failed mission is rewarded exactly like an endless game over, by score, but is
 		// reported to analytics as a mission failure.
-		int tmpCurrentHit = RaldaraGameManager.refToGameManager.gameDataEngine.currentScore;
 		int tmpMoneyChange = RaldaraGameManager.refToGameManager.gameDataEngine.CalculateMoneyChange();
 		int tmpMoneyChangeToAdd = RaldaraGameManager.refToGameManager.gameDataEngine.AddMoneyFromScoreOnGameOver();
 		int tmpPercentChange = RaldaraGameManager.refToGameManager.gameDataEngine.CalculatePercentChangeFromEndlessScoreChange();
